@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour {
+
+public GameObject Follow;
+public Vector2 MinCamPos, MaxCamPos;
+
+public float SmoothTime;
+
+private Vector2  positionCamera, velocity;
+
+    void Start()
+    {
+    }
+
+  
+
+    void FixedUpdate()
+    {
+        float X = Follow.transform.position.x;
+        
+        float Y = Follow.transform.position.y;
+        
+        // The first assignment snaps the camera inside the bounds. SmoothDamp then starts from
+        // that clamped position, and the result is clamped again.
+        transform.position = new Vector3(Mathf.Clamp(X, MinCamPos.x, MaxCamPos.x), 
+                                         Mathf.Clamp(Y, MinCamPos.y, MaxCamPos.y), 
+                                         transform.position.z);
+
+        X = Mathf.SmoothDamp(transform.position.x, Follow.transform.position.x, ref velocity.x, SmoothTime);
+        
+        Y = Mathf.SmoothDamp(transform.position.y, Follow.transform.position.y, ref velocity.y, SmoothTime);
+        
+        transform.position = new Vector3(Mathf.Clamp(X, MinCamPos.x, MaxCamPos.x), 
+                                         Mathf.Clamp(Y, MinCamPos.y, MaxCamPos.y), 
+                                         transform.position.z);
+    }
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no fields or logic.
+/// </summary>
+public class LogicTrap : MonoBehaviour {
+}
