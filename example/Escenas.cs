@@ -179,6 +179,7 @@ public static class Escenas
         Paredes(-15, 15, "Techo");
 
         GameObject padre = Punto("BossPadre", 0, 10);
+        padre.tag = "Boss";
         Cuerpo(padre, 0, true);
         GameObject jefe = Hijo(padre, Caja("Boss", "Boss", 0, 10, 2, 2));
         jefe.AddComponent<Animator>();

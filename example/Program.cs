@@ -54,6 +54,6 @@ static string Estado()
         + " | jugador " + GameObject.FindGameObjectWithTag("Player").transform.position;
     GameObject jefe = GameObject.FindGameObjectWithTag("Boss");
     if (jefe)
-        estado += " | jefe vida " + jefe.GetComponent<BossLogic>().vida + " en " + jefe.transform.position;
+        estado += " | jefe vida " + jefe.GetComponentInChildren<BossLogic>().vida + " en " + jefe.transform.position;
     return estado;
 }

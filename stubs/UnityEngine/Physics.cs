@@ -112,10 +112,13 @@ namespace UnityEngine
             }
         }
 
+        // Each collider's object hears of the other; a collision names the other's body where it has one.
         static void Tell(Collider2D a, Collider2D b, string message, bool trigger)
         {
-            a.gameObject.SendMessage(message, trigger ? b : new Collision2D { gameObject = b.gameObject });
-            b.gameObject.SendMessage(message, trigger ? a : new Collision2D { gameObject = a.gameObject });
+            a.gameObject.SendMessage(message, trigger ? b : new Collision2D { gameObject = Owner(b) });
+            b.gameObject.SendMessage(message, trigger ? a : new Collision2D { gameObject = Owner(a) });
         }
+
+        static GameObject Owner(Collider2D c) => (c.GetComponentInParent<Rigidbody2D>() ?? (Component)c).gameObject;
     }
 }
