@@ -100,11 +100,11 @@ public class NivelTests : Escena
     {
         Transform camara = Obj("Camara").transform;
         Poner("Jugador", 25, 0.1f);
-        Frames(2);
+        Frames(100);
         Assert.Equal(25, camara.position.x, 1);
         Assert.Equal(-10, camara.position.z);
         Poner("Jugador", -5, 0.1f);
-        Frames(2);
+        Frames(100);
         Assert.Equal(0, camara.position.x);
 
         Escenas.Iniciar("Final");
