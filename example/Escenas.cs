@@ -35,13 +35,12 @@ public static class Escenas
         return g;
     }
 
-    static Rigidbody2D Cuerpo(GameObject g, float gravedad, bool cinematico = false, float masa = 1)
+    static void Cuerpo(GameObject g, float gravedad, bool cinematico = false, float masa = 1)
     {
         Rigidbody2D r = g.AddComponent<Rigidbody2D>();
         r.gravityScale = gravedad;
         r.isKinematic = cinematico;
         r.mass = masa;
-        return r;
     }
 
     static GameObject Hijo(GameObject padre, GameObject hijo)
@@ -96,9 +95,9 @@ public static class Escenas
         return g;
     }
 
-    static GameObject Trampa(string tag, bool derecha)
+    static GameObject Trampa(bool derecha)
     {
-        GameObject g = Engine.Prefab(Caja("Flecha", tag, 0, 0, 0.5f, 0.2f));
+        GameObject g = Engine.Prefab(Caja("Flecha", "Flecha", 0, 0, 0.5f, 0.2f));
         Cuerpo(g, 0);
         Trap t = g.AddComponent<Trap>();
         t.DireccionDerecha = derecha;
@@ -137,7 +136,7 @@ public static class Escenas
         Caja("ParedPatrulla", "Pared", 14, 0.25f, 1, 1.5f);
 
         SpawnFlechas flechas = Punto("SpawnFlechas", 110, 1).AddComponent<SpawnFlechas>();
-        flechas.Proyectil = Trampa("Flecha", true);
+        flechas.Proyectil = Trampa(true);
 
         GameObject lanza = Caja("Lanza", "Untagged", 80, -0.5f, 1, 1);
         LanzaTrap lanzaTrap = lanza.AddComponent<LanzaTrap>();
@@ -213,7 +212,7 @@ public static class Escenas
         escudos.Spwan = escudos.transform;
 
         SpawnTrampasE2 trampas = Punto("SpawnTrampasE2", 14, 0).AddComponent<SpawnTrampasE2>();
-        trampas.Proyectil = Trampa("Flecha", false);
+        trampas.Proyectil = Trampa(false);
         trampas.boss = jefe;
         trampas.Spwan = trampas.transform;
 
