@@ -70,9 +70,9 @@ namespace UnityEngine
                         continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && Dynamic(ra) && !Dynamic(rb))
-                        PushOut(ra, a, b);
+                        PushOut(ra, a, b, o);
                     else if (!trigger && Dynamic(rb) && !Dynamic(ra))
-                        PushOut(rb, b, a);
+                        PushOut(rb, b, a, o);
                     now.Add((a, b, trigger));
                 }
             foreach (var (a, b, trigger) in now)
@@ -94,9 +94,8 @@ namespace UnityEngine
         }
 
         // Out along the shorter axis, losing the speed along it.
-        static void PushOut(Rigidbody2D r, Collider2D a, Collider2D b)
+        static void PushOut(Rigidbody2D r, Collider2D a, Collider2D b, Vector2 o)
         {
-            Vector2 o = Overlap(a, b);
             Vector3 d = a.transform.position - b.transform.position;
             if (o.x <= 0 || o.y <= 0)
                 return;
