@@ -77,7 +77,7 @@ BoxCollider2D ColliderRef;
             vida--;
             sprBoss.color = Color.red;
             // Keeps the health bar in step with vida, one point per shuriken hit.
-            barraVida.SendMessage("Daño",1);
+            barraVida.SendMessage("Daño",1f);
         }
     }
 

@@ -99,15 +99,16 @@ namespace UnityEngine
                     Call(b, message);
         }
 
-        // Unity's messages are found by name, private ones too.
+        // Unity's messages are found by name, private ones too. As in Unity, a value of another type
+        // than the parameter's (an int for a float) is not converted: the message is not delivered.
         internal static void Call(MonoBehaviour b, string message, object value = null)
         {
             MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m == null)
                 return;
             ParameterInfo[] p = m.GetParameters();
-            if (p.Length > 0 && value is IConvertible && !p[0].ParameterType.IsInstanceOfType(value))
-                value = Convert.ChangeType(value, p[0].ParameterType);
+            if (p.Length > 0 && value != null && !p[0].ParameterType.IsInstanceOfType(value))
+                return;
             m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, p.Length == 0 ? null : new[] { value }, null);
         }
 
