@@ -51,12 +51,12 @@ public class LanzaTrap : MonoBehaviour {
 
         if(Rotacion == 0)
         {
-            transform.position += Vector3.up * (VelMovimiento * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, Final, VelMovimiento * Time.deltaTime);
         }
 
         if(Rotacion == 90)
         {
-            transform.position += Vector3.left * (VelMovimiento * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, Final, VelMovimiento * Time.deltaTime);
         }
 
        }
@@ -68,12 +68,12 @@ public class LanzaTrap : MonoBehaviour {
 
             if(Rotacion == 0)
             {
-                transform.position += Vector3.down * (VelMovimiento * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Inicio, VelMovimiento * Time.deltaTime);
             }
 
             if(Rotacion == 90)
             {
-                transform.position += Vector3.right * (VelMovimiento * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Inicio, VelMovimiento * Time.deltaTime);
             }
             
             // Clearing Impacto here means a single touch gives only one step toward Final unless

@@ -71,6 +71,8 @@ public class TrampasTests : Escena
     public void LaLanzaSubeHastaSuMaximoAlTocarlaYVuelve()
     {
         Transform lanza = Obj("Lanza").transform;
+        // Steps of 0.14 don't land on the end point 2 units up.
+        lanza.GetComponent<LanzaTrap>().VelMovimiento = 7;
         Poner("Jugador", 80, 0.6f);
         Frames(1);
         Poner("Jugador", 75, 0.1f);
