@@ -69,9 +69,6 @@ bool primeraHab;
         anim.SetFloat("Speed", Mathf.Abs(rb2d.velocity.x));
         anim.SetBool("Grounded", Grounded);
         
-        //Se hara la funcion:
-        AccionesJugador();
-
 
         // Ground friction: when grounded, horizontal velocity keeps 90% each physics step, applied
         // before new input force.
@@ -116,6 +113,17 @@ bool primeraHab;
        
        
     }
+    // Key presses last one frame, so they are read every frame; a frame may have no physics step.
+    // While paused (timeScale 0) no action is taken, as when they were read in FixedUpdate.
+    void Update()
+    {
+        //Se hara la funcion:
+        if(Time.timeScale > 0)
+        {
+            AccionesJugador();
+        }
+    }
+
     /// <summary>
     /// The player is reset to the world origin when its renderer leaves every camera's view.
     /// </summary>
@@ -187,8 +195,6 @@ bool primeraHab;
         }
 
 
-        // Input is read in FixedUpdate, so GetKeyDown presses can be missed on frames without a
-        // physics step.
         DisparoDelJugador();
         SaltoYRebote();
         Hablilidad();

@@ -66,7 +66,9 @@ public class NivelTests : Escena
         Assert.Equal(0, Time.timeScale);
         Vector3 antes = Obj("Jugador").transform.position;
         Frames(10, 1);
+        Frames(1, 0, KeyCode.Mouse0);
         Assert.Equal(antes.x, Obj("Jugador").transform.position.x);
+        Assert.Equal(0, Contar("Shuriken"));
         Frames(1, 0, KeyCode.Escape);
         Assert.False(panel.activeSelf || MenuPausa.Pausa);
         Assert.Equal(1, Time.timeScale);
