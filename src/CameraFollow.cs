@@ -21,10 +21,10 @@ private Vector2  positionCamera, velocity;
         
         float Y = Follow.transform.position.y;
         
-        // The first assignment snaps the camera inside the bounds. SmoothDamp then starts from
-        // that clamped position, and the result is clamped again.
-        transform.position = new Vector3(Mathf.Clamp(X, MinCamPos.x, MaxCamPos.x), 
-                                         Mathf.Clamp(Y, MinCamPos.y, MaxCamPos.y), 
+        // The first assignment brings the camera itself inside the bounds. SmoothDamp then starts
+        // from that clamped position, and the result is clamped again.
+        transform.position = new Vector3(Mathf.Clamp(transform.position.x, MinCamPos.x, MaxCamPos.x), 
+                                         Mathf.Clamp(transform.position.y, MinCamPos.y, MaxCamPos.y), 
                                          transform.position.z);
 
         X = Mathf.SmoothDamp(transform.position.x, Follow.transform.position.x, ref velocity.x, SmoothTime);
