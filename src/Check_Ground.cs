@@ -87,7 +87,7 @@ void Start()
     
     void OnCollisionStay2D(Collision2D col)
     {
-        // Techo counts as ground while touching it, but leaving Techo does not clear Grounded.
+        // Techo counts as ground while touching it, and leaving it clears Grounded as the ground does.
         if (col.gameObject.tag == ("Ground") || col.gameObject.tag == ("Techo"))
         {
             playerLogicRef.Grounded = true;
@@ -102,7 +102,7 @@ void Start()
     void OnCollisionExit2D(Collision2D col)
     {
         //Si nos despegamos del Suelo
-        if (col.gameObject.tag == ("Ground"))
+        if (col.gameObject.tag == ("Ground") || col.gameObject.tag == ("Techo"))
         {
             playerLogicRef.Grounded = false;
         }
