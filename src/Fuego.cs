@@ -69,9 +69,12 @@ public class Fuego : MonoBehaviour {
 
         if (colFuego.gameObject.tag == ("Player"))
         {
-            // The player loses a life here directly, without going through the invulnerability
-            // window in Check_Ground.
-            controlPlayer.Vidas--;
+            // Unless dodging, the player loses a life here directly, without going through the
+            // invulnerability window in Check_Ground.
+            if (!controlPlayer.Esquivar)
+            {
+                controlPlayer.Vidas--;
+            }
             Destroy(gameObject);
         }
     
