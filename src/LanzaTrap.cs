@@ -76,8 +76,7 @@ public class LanzaTrap : MonoBehaviour {
                 transform.position = Vector3.MoveTowards(transform.position, Inicio, VelMovimiento * Time.deltaTime);
             }
             
-            // Clearing Impacto here means a single touch gives only one step toward Final unless
-            // contact happens again.
+            // Impacto is cleared on the way back, so the trap rises again only after a new touch.
             Impacto = false;
            }
        }
