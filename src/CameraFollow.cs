@@ -27,9 +27,9 @@ private Vector2  positionCamera, velocity;
                                          Mathf.Clamp(transform.position.y, MinCamPos.y, MaxCamPos.y), 
                                          transform.position.z);
 
-        X = Mathf.SmoothDamp(transform.position.x, Follow.transform.position.x, ref velocity.x, SmoothTime);
+        X = Mathf.SmoothDamp(transform.position.x, X, ref velocity.x, SmoothTime);
         
-        Y = Mathf.SmoothDamp(transform.position.y, Follow.transform.position.y, ref velocity.y, SmoothTime);
+        Y = Mathf.SmoothDamp(transform.position.y, Y, ref velocity.y, SmoothTime);
         
         transform.position = new Vector3(Mathf.Clamp(X, MinCamPos.x, MaxCamPos.x), 
                                          Mathf.Clamp(Y, MinCamPos.y, MaxCamPos.y), 
