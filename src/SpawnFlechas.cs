@@ -9,12 +9,12 @@ public class SpawnFlechas : MonoBehaviour
     private float cont;
     private float cont2;
     public  bool DisparoDoble;
-    private Vector3 TransformRef;
+    private Vector3 PosicionRef;
     
     public GameObject Proyectil;
     void Start()
     {
-        TransformRef = transform.position;
+        PosicionRef = transform.position;
         cont = 0;
         cont2 = 0;
     }
@@ -33,12 +33,12 @@ public class SpawnFlechas : MonoBehaviour
         {
             // Spawns at the position cached in Start, so moving the spawner later does not move
             // the shots.
-            Instantiate(Proyectil, TransformRef, transform.rotation);
+            Instantiate(Proyectil, PosicionRef, transform.rotation);
             cont = 0;
         }
         if (cont2 >= TiempoDisparo2)
         {
-            Instantiate(Proyectil , TransformRef , transform.rotation);
+            Instantiate(Proyectil , PosicionRef , transform.rotation);
             cont2 = 0;
         }
     }
