@@ -40,7 +40,7 @@ void Start()
         {
             // Landing on a platform stops all player motion, and the player is parented to the
             // platform so it is carried along.
-            rb2d.velocity = new Vector3(0,0,0);
+            rb2d.velocity = Vector3.zero;
             playerLogicRef.transform.parent = col.transform;
             playerLogicRef.Grounded = true;
         }

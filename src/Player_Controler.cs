@@ -129,7 +129,7 @@ bool primeraHab;
     /// </summary>
     void OnBecameInvisible() 
     {
-        transform.position = new Vector3(0,0,0);
+        transform.position = Vector3.zero;
     }
 
     //Funcion que me sirve para que el jugador de un salto
