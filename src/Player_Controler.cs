@@ -114,7 +114,7 @@ bool primeraHab;
        
     }
     // Key presses last one frame, so they are read every frame; a frame may have no physics step.
-    // While paused (timeScale 0) no action is taken, as when they were read in FixedUpdate.
+    // While paused (timeScale 0) no action is taken, as FixedUpdate does not run then.
     void Update()
     {
         //Se hara la funcion:
