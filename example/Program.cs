@@ -31,7 +31,7 @@ while (Escenas.Construida(Engine.scene) && !Engine.quit && (linea = Console.Read
     List<KeyCode> teclas = new List<KeyCode>();
     foreach (string p in partes)
         if (p.StartsWith("Horizontal="))
-            horizontal = float.Parse(p.Substring(11), CultureInfo.InvariantCulture);
+            horizontal = float.Parse(p.Substring("Horizontal=".Length), CultureInfo.InvariantCulture);
         else
             teclas.Add(Enum.Parse<KeyCode>(p));
     for (int i = 0; i < veces && Escenas.Construida(Engine.scene) && !Engine.quit; i++)
